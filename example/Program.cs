@@ -28,7 +28,7 @@ GameObject[] scene = { gameManager, player, buildings, wifiA.gameObject, wifiB.g
 Send("Awake");
 Send("Start");
 
-foreach (float x in new float[] { -20, -14, -11, -9, -6, -2, 6, 14 }) {
+foreach (float x in new float[] { -20, -14, -11, -9, -6, -2, 14, 6 }) {
     player.transform.position = new Vector3(x, 0, 0);
     Send("Update");
     Print("player at x = " + x);
@@ -38,6 +38,9 @@ wifiB.gameObject.SendMessage("OnTriggerExit", playerCollider);
 Print("player left Building B");
 Send("Update");
 Print("next frame");
+player.transform.position = new Vector3(14, 0, 0);
+Send("Update");
+Print("player at x = 14");
 
 File file = new File { Size = 50 };
 IEnumerator download = wifiA.StartDownload(file);

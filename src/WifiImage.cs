@@ -25,7 +25,7 @@ public class WifiImage : MonoBehaviour
             wifi.OnForthBarEnter.AddListener(SetSprite);
             wifi.OnFifthBarEnter.AddListener(SetSprite);
 
-            wifi.GetComponent<EnterMechanic>().OnExitEvent.AddListener(Reset);
+            wifi.GetComponent<EnterMechanic>().OnExitEvent.AddListener(() => Reset(wifi));
         }
     }
 
@@ -52,9 +52,9 @@ public class WifiImage : MonoBehaviour
         image.sprite = WifiSprites[index];
     }
 
-    void Reset() {
+    void Reset(Wifi exited) {
         foreach(Wifi wifi in wifiList) {
-            if(wifi.Index == IndexStored) {
+            if(wifi == exited) {
                 // Breaking right after Remove avoids altering the list mid-enumeration; the
                 // removed source no longer affects the icon.
                 wifiList.Remove(wifi);

@@ -100,11 +100,13 @@ public class WifiTests {
     public void LeavingABuildingDropsItsSource() {
         Collider playerCollider = player.AddComponent<Collider>();
         Send("Start");
-        Frame(14);
+        Frame(6);
         wifiB.gameObject.SendMessage("OnTriggerExit", new GameObject("Other").AddComponent<Collider>());
         Assert.Equal("4", image.sprite.name);
         wifiB.gameObject.SendMessage("OnTriggerExit", playerCollider);
         Assert.Equal("0", image.sprite.name);
+        Frame(6);
+        Assert.Equal("4", image.sprite.name);
         Frame(14);
         Assert.Equal("1", image.sprite.name);
     }
