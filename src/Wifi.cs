@@ -9,7 +9,7 @@ public class Wifi : MonoBehaviour {
     [Header("Setting")]
     public float wifiRadius = 10f;
     public float DownloadSpeed = 8f;
-    private readonly float interval = 2f;
+    private readonly float deviation = 2f;
     /// <summary>
     /// Band edges as fractions of wifiRadius; with radius 10 they fall at 5, 7.5, 10, 12.5 and 15.
     /// </summary>
@@ -128,9 +128,9 @@ public class Wifi : MonoBehaviour {
     /// </summary>
     public IEnumerator StartDownload(File file) {
         while (true) {
-            float deviateDownloadSpeed = GetDerivedDownloadSpeed();
-            Debug.Log("Download Speed: " + deviateDownloadSpeed);
-            file.Download(deviateDownloadSpeed);
+            float deviatedDownloadSpeed = GetDeviatedDownloadSpeed();
+            Debug.Log("Download Speed: " + deviatedDownloadSpeed);
+            file.Download(deviatedDownloadSpeed);
             
             if(file.CurFileState == FileState.FinishDownload) {
                 yield break;
@@ -141,9 +141,9 @@ public class Wifi : MonoBehaviour {
     }
 
     /// <summary>
-    /// With DownloadSpeed 8 and interval 2, the result lies between 6 and 10.
+    /// With DownloadSpeed 8 and deviation 2, the result lies between 6 and 10.
     /// </summary>
-    private float GetDerivedDownloadSpeed() {
-        return Random.Range(DownloadSpeed - interval, DownloadSpeed + interval);
+    private float GetDeviatedDownloadSpeed() {
+        return Random.Range(DownloadSpeed - deviation, DownloadSpeed + deviation);
     }
 }
